@@ -278,7 +278,9 @@ public class MainGame : MonoBehaviour
 				Time.timeScale = 0;
 				menu = Instantiate (gb_menu);
 			} else if (a3_store.isDown ()) {
-				
+				mp.playSE (ac_store);
+				Time.timeScale = 0;
+				store = Instantiate (gb_store);
 			} else {
 							pushMoney ();
 			}

@@ -145,7 +145,7 @@ public class Title : MonoBehaviour {
 					Destroy(gameObject);
 					Instantiate(this.changescene);
 				}else if(isColide(achievement)){
-				
+					sgc = new ShowGameCenter(this);
 				}else if(isColide(info)){
 					Camera cam=(Camera)GameObject.Find("Main Camera").GetComponent("Camera");
 					about = new About(gui,cam);
