@@ -32,7 +32,7 @@ public static class Scenes {
 	}
 
 	static void coinPush() {
-		add<ResoluationPos>(camera()).pos2 = new Vector3(0, 0, -10);
+		add<ResoluationPos>(camera()).pos2 = new Vector3(0, -0.5f, -10);
 		add<Gesture>(make("Gesture", null, 0, 0));
 		SetData sd = add<SetData>(make("SetData", null, 0, 0));
 		for (int i = 0; i < 10; i++) {
