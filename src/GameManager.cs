@@ -17,10 +17,8 @@ public class GameManager : MonoBehaviour {
 	void Awake(){
 		ScreenScale.x=Screen.width/480f;
 		ScreenScale.y=Screen.height/800f;
-		// The copy a reloaded Title scene brings goes away (at the end of the frame, so it is
-		// switched off until then); the first one stays.
+		// The copy a reloaded Title scene brings goes away; the first one stays.
 		if(gm!=null){
-			enabled=false;
 			Destroy(gameObject);
 			return;
 		}

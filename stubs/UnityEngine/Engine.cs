@@ -61,13 +61,13 @@ public static class Engine {
 					a.Step(dt);
 		drawn.Clear();
 		SendAll("OnGUI");
-		for (int i = 0; i < destroying.Count; i++)
-			Kill(destroying[i]);
-		destroying.Clear();
+		Sweep();
 		if (pendingLoad != null) {
 			string scene = pendingLoad;
 			pendingLoad = null;
 			Load(scene);
+			// What the new scene destroys as it awakes goes before its first frame.
+			Sweep();
 		}
 		Input.down = false;
 		Input.up = false;
@@ -187,6 +187,12 @@ public static class Engine {
 		}
 		if (m != null)
 			m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
+	}
+
+	static void Sweep() {
+		for (int i = 0; i < destroying.Count; i++)
+			Kill(destroying[i]);
+		destroying.Clear();
 	}
 
 	// Destroys the object and its children: OnDestroy first, then they read as null.
