@@ -82,10 +82,6 @@ public class GameObject : Object {
 			t.gameObject.SetActiveRecursively(state);
 	}
 
-	public void SendMessage(string methodName) {
-		Engine.Send(this, methodName);
-	}
-
 	public void SendMessage(string methodName, object value) {
 		Engine.Send(this, methodName, value);
 	}

@@ -33,12 +33,8 @@ public class Object {
 	}
 
 	public static Object Instantiate(Object original) {
-		List<MonoBehaviour> made = new List<MonoBehaviour>();
-		GameObject go = Copy((GameObject)original, null, made);
-		go.name = original.name + "(Clone)";
-		foreach (MonoBehaviour b in made)
-			Engine.Awake(b);
-		return go;
+		Transform t = ((GameObject)original).transform;
+		return Instantiate(original, t.localPosition, t.localRotation);
 	}
 
 	public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
