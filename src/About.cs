@@ -37,7 +37,7 @@ public class About
 		scale.x = Screen.width/480.0f;
 		scale.y = Screen.height/800.0f;
 		
-		show_y = Screen.height/2;
+		show_y = Main.height/2;
 		this.camera= camera;
 		this.gui= gui;
 		
@@ -145,9 +145,9 @@ public class About
 			rect.height=fontsize+10;
 			GUI.Label(rect,(string)al[i],gui.GetStyle("Label"));
 		}
-		// Once show_y falls below minus the line count times fontsize, the text starts again from
-		// the bottom of the canvas.
-		if(show_y< -(al.Count*fontsize)){
+		// Once the last line has scrolled past the top, the text starts again from the bottom of the
+		// canvas.
+		if(show_y< -(al.Count*(fontsize+10))){
 			show_y= Main.height;
 		}
 		

@@ -40,7 +40,7 @@ public class ColideTrigger : MonoBehaviour {
 	public	void				setConnect(Collider	other)
 	{
 		//--- each collider
-		for(int k = 0; k < al.Count - 1; k++)
+		for(int k = 0; k < al.Count; k++)
 		{
 			if((Collider)al[k])
 			if(other != (al[k] as Collider))
@@ -68,10 +68,9 @@ public class ColideTrigger : MonoBehaviour {
 			{
 				MainGame.setIgnoreCollision((other as Collider).gameObject,job,true);
 			}
-			else
+			else if((other as Collider).gameObject.active)
 			{
-				// Drops the entry when it is destroyed, inactive or other's own collider, and also
-				// whenever other is inactive.
+				// Drops the entry when it is destroyed, inactive or other's own collider.
 				MainGame.mg.temp.RemoveAt(j);
 			}
 		}

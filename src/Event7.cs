@@ -50,6 +50,7 @@ public class Event7 : EventX {
 			
 			ass=an.PlayQueued("movering_move");
 			ass.speed=-1;
+			ass.time=ass.length;
 			
 			DestoryTrigger dt=gb_destoryhole.GetComponent<DestoryTrigger>();
 			dt.stopAddMoney();

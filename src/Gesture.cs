@@ -21,6 +21,7 @@ public class Gesture : MonoBehaviour {
 	private static float[] tap_time=new float[]{0,0.5f};
 	
 	private float downtime;
+	private float lastframe;
 	private float dx,dy;
 	
 	private Vector2 startpos;
@@ -62,6 +63,7 @@ public class Gesture : MonoBehaviour {
 			mouseRelease();
 		if(Input.GetButton("Fire1"))
 			mouseDrag();
+		lastframe=Time.realtimeSinceStartup;
 	}
 	
 	/// <summary>
@@ -90,7 +92,9 @@ public class Gesture : MonoBehaviour {
 	}
 	
 	private void  mouseDrag(){
-		downtime+=Time.fixedDeltaTime;
+		// Real seconds, so the hold time runs on while the game is paused.
+		downtime+=Time.realtimeSinceStartup-lastframe;
+		bool longdown=isLongDown();
 		for(int i=0;i<al.Count;i++){
 			OnGestureListener listener=(OnGestureListener)al[i];
 			dx=getChangePos().x-oldpos.x;
@@ -100,7 +104,7 @@ public class Gesture : MonoBehaviour {
 				listener.onScroll(startpos,getChangePos(),dx,dy);
 			}
 			
-			if(isLongDown()){	
+			if(longdown){	
 				if(dx==0 && dy==0){
 					listener.onShowPress(getChangePos());	
 				}

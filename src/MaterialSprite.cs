@@ -43,17 +43,19 @@ public class MaterialSprite
 		ca.r=r;
 		ca.g=g;
 		ca.b=b;
-		material.SetColor("_MainTex", ca);
+		material.SetColor("_Color", ca);
 	}
 	
 	public void setDefaultColor(){
-		material.SetColor("_MainTex", oldcolor);
+		material.SetColor("_Color", oldcolor);
 	}
 	
 	public void setMirror(bool mirror){
 		this.mirror=mirror;
 		if(mirror){
 			vscale.x=-Mathf.Abs(vscale.x);
+		}else{
+			vscale.x=Mathf.Abs(vscale.x);
 		}
 		material.SetTextureScale("_MainTex",vscale);
 		setFrame(frame);

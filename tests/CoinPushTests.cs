@@ -184,6 +184,31 @@ public class CoinPushTests {
 		Assert.Equal(2, Game.Player.achievement[0][0]);
 	}
 
+	class Held : OnGestureListener {
+		public int longpress;
+		public bool onDown(Vector2 p) { return false; }
+		public bool onUp(Vector2 p) { return false; }
+		public void onShowPress(Vector2 e) {}
+		public void onLongPress(Vector2 e) { longpress++; }
+		public bool onScroll(Vector2 e1, Vector2 e2, float x, float y) { return false; }
+		public bool onFling(Vector2 e1, Vector2 e2, float x, float y) { return false; }
+		public bool onSingleTapUp(Vector2 e) { return false; }
+	}
+
+	// With the menu's pause on, a hold of 2.1 s is a long press, told once to every listener.
+	[Fact]
+	public void AHeldPressIsALongPressForEveryListenerWhilePaused() {
+		Game.Fresh("CoinPush");
+		Game.Do("tap 80 80");
+		Held a = new Held(), b = new Held();
+		Gesture.getInstance().addListener(a);
+		Gesture.getInstance().addListener(b);
+		Engine.Press(20, 400);
+		for (int f = 0; f < 63; f++)
+			Engine.Frame();
+		Assert.Equal(new[] { 1, 1 }, new[] { a.longpress, b.longpress });
+	}
+
 	[Fact]
 	public void TheMenuPausesExplainsAndSavesOnTheWayToTheTitle() {
 		Game.Fresh("CoinPush");

@@ -13,6 +13,7 @@ public class EventTests {
 		mg.buildEvent(i);
 		Game.Do("wait 0.1");
 		Assert.True(Game.Find("event") != null);
+		Assert.Equal(new Color(60, 60, 60, 60), AbilityNumber());
 	}
 
 	// After s seconds the event is gone, counted once, and the ability buttons work again.
@@ -20,8 +21,13 @@ public class EventTests {
 		Game.Do("wait " + s);
 		Assert.True(Game.Find("event") == null);
 		Assert.Equal(1, Game.Player.eventkind[i]);
+		Assert.Equal(new Color(1, 1, 1, 1), AbilityNumber());
 		Game.Do("tap 40 360");
 		Assert.Equal(1, Game.Player.abiltiy_count[0]);
+	}
+
+	static Color AbilityNumber() {
+		return Game.Find("number_ability0").GetComponent<MeshRenderer>().material.color;
 	}
 
 	static int N(string name) {
@@ -112,7 +118,11 @@ public class EventTests {
 		Game.Do("enter coin destroyhole");
 		Assert.Equal(m + 1, Game.Player.money);
 		Assert.NotNull(Game.Find("ring_colider_l"));
-		End(7, 30);
+		while (Game.Find("event") != null)
+			Engine.Frame();
+		// The ring plays back from the clip's end.
+		Assert.Contains(Game.Find("movering").animation.Cast<AnimationState>(), s => s.enabled && s.speed < 0 && s.time > 0.9f);
+		End(7, 0);
 		m = Game.Player.money;
 		int n = N("coin");
 		Game.Do("enter coin destroyhole");

@@ -36,19 +36,22 @@ public class PublicCallTests {
 		return new GameObject(name).AddComponent<Collider>();
 	}
 
-	// setConnect lifts the ignore between the collider and each active collider of al.
+	// setConnect lifts the ignore between the collider and each active collider of al, the last one too.
 	[Fact]
 	public void SetConnectLiftsIgnoredPairs() {
 		Game.Fresh();
 		Collider o = Body("o"), a = Body("a"), b = Body("b");
 		ColideTrigger ct = new GameObject("t").AddComponent<ColideTrigger>();
-		ct.al.AddRange(new[] { a, b, Body("c") });
+		Collider c = Body("c");
+		ct.al.AddRange(new[] { a, b, c });
 		b.gameObject.active = false;
 		Physics.IgnoreCollision(o, a, true);
 		Physics.IgnoreCollision(o, b, true);
+		Physics.IgnoreCollision(o, c, true);
 		ct.setConnect(o);
 		var ignored = (HashSet<(Collider, Collider)>)typeof(Physics).GetField("ignored", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		Assert.DoesNotContain((o, a), ignored);
+		Assert.DoesNotContain((o, c), ignored);
 		Assert.Contains((o, b), ignored);
 	}
 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,11 +28,18 @@ public class TitleTests {
 		Assert.Same(gm, Game.Find("GameManager"));
 	}
 
-	// Info shows the credits; a release on close returns to the title.
+	// Info shows the credits, which start again only once the last line is past the top; a release on
+	// close returns to the title.
 	[Fact]
 	public void InfoShowsTheCreditsAndCloses() {
 		Tapped("tap 120 680");
 		Assert.Contains("Chief Director", Engine.drawn);
+		object about = typeof(Title).GetField("about", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game.Find("Title").GetComponent<Title>());
+		FieldInfo showY = typeof(About).GetField("show_y", BindingFlags.NonPublic | BindingFlags.Instance);
+		Game.Do("wait 50");
+		Assert.InRange((float)showY.GetValue(about), -40 * 30, -40 * 20);
+		Game.Do("wait 20");
+		Assert.InRange((float)showY.GetValue(about), 0, 800);
 		Game.Do("tap 420 760");
 		Assert.DoesNotContain("Chief Director", Engine.drawn);
 		Assert.Contains("buttonup_lang0", Engine.drawn);

@@ -26,11 +26,15 @@ public static class Resources {
 
 // Textures, offsets, scales and colours are kept by property name.
 public class Material : Object {
-	public Color color = new Color(1, 1, 1, 1);
 	Dictionary<string, Texture> textures = new Dictionary<string, Texture> { { "_MainTex", new Texture2D(100, 100) } };
 	Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 	Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
-	Dictionary<string, Color> colors = new Dictionary<string, Color>();
+	Dictionary<string, Color> colors = new Dictionary<string, Color> { { "_Color", new Color(1, 1, 1, 1) } };
+
+	public Color color {
+		get { return colors["_Color"]; }
+		set { colors["_Color"] = value; }
+	}
 
 	public Texture mainTexture {
 		get { return textures["_MainTex"]; }

@@ -37,6 +37,7 @@ public static class Engine {
 	public static void Frame() {
 		frameCount++;
 		float dt = Time.timeScale / 30f;
+		Time.realtimeSinceStartup += 1 / 30f;
 		Time.deltaTime = dt;
 		foreach (MonoBehaviour b in Behaviours()) {
 			if (!b.started && Live(b)) {
@@ -242,6 +243,8 @@ public static class Time {
 	public static float deltaTime { get; internal set; }
 	public static float fixedDeltaTime = 0.02f;
 	public static float timeScale = 1;
+	// Unscaled: 1/30 s a frame, paused or not.
+	public static float realtimeSinceStartup { get; internal set; }
 }
 
 public static class Screen {
