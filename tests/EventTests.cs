@@ -118,7 +118,7 @@ public class EventTests {
 		Game.Do("enter coin destroyhole");
 		Assert.Equal(m + 1, Game.Player.money);
 		Assert.NotNull(Game.Find("ring_colider_l"));
-		while (Game.Find("event") != null)
+		for (int f = 0; f < 1000 && Game.Find("event") != null; f++)
 			Engine.Frame();
 		// The ring plays back from the clip's end.
 		Assert.Contains(Game.Find("movering").animation.Cast<AnimationState>(), s => s.enabled && s.speed < 0 && s.time > 0.9f);
