@@ -48,9 +48,9 @@ public class ALanguage {
 			sprite_language[i].setPosition((Main.width-sprite_language[i].getWidth())/2,top+sprite_language[0].getHeight()*i);
 		}
 		
-		sprite_explainrect=new Sprite((Texture)AResources.Load("system/button_set00"),1,1);
+		sprite_explainrect=new Sprite(AResources.Load("system/button_set00"),1,1);
 		sprite_explainrect.setPosition(Main.width-sprite_explainrect.getWidth(),Main.height-sprite_explainrect.getHeight());
-		sprite_explainicon=new Sprite((Texture)AResources.Load("system/button_set01"),2,1);
+		sprite_explainicon=new Sprite(AResources.Load("system/button_set01"),2,1);
 		sprite_explainicon.setFrame(1);
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);
 	}

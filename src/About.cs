@@ -43,24 +43,24 @@ public class About
 		
 		loadText();
 		
-		sprite_explainrect= new Sprite((Texture)AResources.Load("system/button_set00"), 1, 1);
+		sprite_explainrect= new Sprite(AResources.Load("system/button_set00"), 1, 1);
 		// The close button sits at x 370 and hangs 30 below the bottom edge.
 		sprite_explainrect.setPosition(370,Main.height-sprite_explainrect.getHeight()+30);
 		
-		sprite_explainicon= new Sprite((Texture)AResources.Load("system/button_set01"), 2, 1);
+		sprite_explainicon= new Sprite(AResources.Load("system/button_set01"), 2, 1);
 		sprite_explainicon.setFrame(1);
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);
 		
-		sprite_backleft = new Sprite((Texture)AResources.Load("info/info_backleft"), 1, 1);
-		sprite_background = new Sprite((Texture)AResources.Load("info/info_back"), 1, 1);
+		sprite_backleft = new Sprite(AResources.Load("info/info_backleft"), 1, 1);
+		sprite_background = new Sprite(AResources.Load("info/info_back"), 1, 1);
 		// Left strip, background and right strip are placed side by side; the title and bottom
 		// strips lie over the top and bottom of the background.
 		sprite_background.setPosition(sprite_backleft.getWidth(),0);
-		sprite_backgroundtitle= new Sprite((Texture)AResources.Load("info/info_back00"), 1, 1);
+		sprite_backgroundtitle= new Sprite(AResources.Load("info/info_back00"), 1, 1);
 		sprite_backgroundtitle.setPosition(sprite_background.getX(),sprite_background.getY());
-		sprite_backright= new Sprite((Texture)AResources.Load("info/info_backright"), 1, 1);
+		sprite_backright= new Sprite(AResources.Load("info/info_backright"), 1, 1);
 		sprite_backright.setPosition(sprite_background.getWidth()+sprite_background.getX(),0);
-		sprite_backgrounddown= new Sprite((Texture)AResources.Load("info/info_back01"), 1, 1);
+		sprite_backgrounddown= new Sprite(AResources.Load("info/info_back01"), 1, 1);
 		sprite_backgrounddown.setPosition(sprite_background.getX(),Main.height-sprite_backgrounddown.getHeight());
 		
 	}

@@ -141,9 +141,9 @@ class Achievement : MonoBehaviour, OnGestureListener
 			{
 				for(int j=0; j<count[i].Length; ++j)
 				{
-					if(count[i][j] == (byte)1)
+					if(count[i][j] == 1)
 					{
-						count[i][j] = (byte)2;
+						count[i][j] = 2;
 					}
 				}
 			}

@@ -27,10 +27,10 @@ public class ColideTrigger : MonoBehaviour {
 				{
 					if((Collider)connectal[j][i])
 					if(!other.Equals(connectal[j][i]))
-					if((other as Collider).gameObject.active)
+					if(other.gameObject.active)
 					if((connectal[j][i] as Collider).gameObject.active)
 					{	
-						MainGame.setIgnoreCollision((other as Collider).gameObject,(connectal[j][i] as Collider).gameObject,false);
+						MainGame.setIgnoreCollision(other.gameObject,(connectal[j][i] as Collider).gameObject,false);
 					}
 				}
 			}
@@ -44,10 +44,10 @@ public class ColideTrigger : MonoBehaviour {
 		{
 			if((Collider)al[k])
 			if(other != (al[k] as Collider))
-			if((other as Collider).gameObject.active)
+			if(other.gameObject.active)
 			if((al[k] as Collider).gameObject.active)
 			{
-				MainGame.setIgnoreCollision((other as Collider).gameObject,(al[k] as Collider).gameObject,false);
+				MainGame.setIgnoreCollision(other.gameObject,(al[k] as Collider).gameObject,false);
 			}
 
 			// This runs once per visited entry of al, so the connectal pass repeats for each of
@@ -64,11 +64,11 @@ public class ColideTrigger : MonoBehaviour {
 			GameObject	job;
 
 			job = MainGame.mg.temp[j] as GameObject;
-			if(job && other != job.collider && job.active && (other as Collider).gameObject.active)
+			if(job && other != job.collider && job.active && other.gameObject.active)
 			{
-				MainGame.setIgnoreCollision((other as Collider).gameObject,job,true);
+				MainGame.setIgnoreCollision(other.gameObject,job,true);
 			}
-			else if((other as Collider).gameObject.active)
+			else if(other.gameObject.active)
 			{
 				// Drops the entry when it is destroyed, inactive or other's own collider.
 				MainGame.mg.temp.RemoveAt(j);

@@ -110,7 +110,7 @@ public class DeskHoleTrigger : MonoBehaviour {
 		// playing.
 		for(int i = 0; i < lightcount; i++)
 		{
-			Animation an = gb_light[i].GetComponent<Animation>() as Animation;
+			Animation an = gb_light[i].GetComponent<Animation>();
 
 			if(ass[i] == null)
 			{
@@ -130,7 +130,7 @@ public class DeskHoleTrigger : MonoBehaviour {
 			CPlayerInfo.getInstance().addLightCount(1);
 			GoldTrigger		gt;
 
-			gt = gb_goldhole.GetComponent<GoldTrigger>() as GoldTrigger;
+			gt = gb_goldhole.GetComponent<GoldTrigger>();
 			gt.startDoubleMoney(this);
 			
 			lightcount = 0;
@@ -142,7 +142,7 @@ public class DeskHoleTrigger : MonoBehaviour {
 	{
 		for(int i = 0; i < ass.Length; i++)
 		{
-			Animation an = gb_light[i].GetComponent<Animation>() as Animation;
+			Animation an = gb_light[i].GetComponent<Animation>();
 
 			if(ass[i] != null)
 			{
@@ -182,7 +182,7 @@ public class DeskHoleTrigger : MonoBehaviour {
 			{
 				for(int i = 0; i < MainGame.mg.push.Length; i++)
 				{
-					Animation an = MainGame.mg.push[i].GetComponent<Animation>() as Animation;
+					Animation an = MainGame.mg.push[i].GetComponent<Animation>();
 					foreach (AnimationState state in an) 
 					{
 						if(isadd)
@@ -201,7 +201,7 @@ public class DeskHoleTrigger : MonoBehaviour {
 			{
 				for(int i = 0; i < MainGame.mg.push.Length; i++)
 				{
-					Animation an = MainGame.mg.push[i].GetComponent<Animation>() as Animation;
+					Animation an = MainGame.mg.push[i].GetComponent<Animation>();
 					foreach (AnimationState state in an) 
 					{
 						state.speed = 1.0f;

@@ -69,7 +69,7 @@ public class EventX : MonoBehaviour
 		if(as_show == null)
 		{
 			message[index].SetActiveRecursively(true);
-			an_show					= message[index].GetComponent<Animation>() as Animation;
+			an_show					= message[index].GetComponent<Animation>();
 
 			switch(MainGame.getScreenType())
 			{

@@ -30,18 +30,18 @@ public class GetMoney : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameManager.setVponShow(true);
-		sprite_number = new Sprite((Texture)AResources.Load("titlemessage_number"), 10, 1);
+		sprite_number = new Sprite(AResources.Load("titlemessage_number"), 10, 1);
 		
-		sprite_show = new Sprite((Texture)AResources.Load("titlemessage"), 1, 1);
+		sprite_show = new Sprite(AResources.Load("titlemessage"), 1, 1);
 		sprite_show.setPosition((Main.width-sprite_show.getWidth())/2,(Main.height-sprite_show.getHeight())/2);
 		
 		// Button is 300 wide, centred horizontally, directly below the centred message.
 		rect_button = new Rect((Main.width-300)/2,sprite_show.getY()+sprite_show.getHeight(),300, 100);
 		
-		sprite_explainrect= new Sprite((Texture)AResources.Load("system/button_set00"), 1, 1);
+		sprite_explainrect= new Sprite(AResources.Load("system/button_set00"), 1, 1);
 		sprite_explainrect.setPosition(Main.width-sprite_explainrect.getWidth(),Main.height-sprite_explainrect.getHeight());
 		
-		sprite_explainicon= new Sprite((Texture)AResources.Load("system/button_set01"), 2, 1);
+		sprite_explainicon= new Sprite(AResources.Load("system/button_set01"), 2, 1);
 		sprite_explainicon.setFrame(1);
 		// Icon sits 53,53 inside the corner button and uses frame 1 of a two-frame sheet.
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);

@@ -44,7 +44,7 @@ class GoldTrigger : MonoBehaviour {
 		for (int i = 0; i < number_showtime.Length; i++)
 		{
 			gb_showtime[i] = gb_cumulative.transform.GetChild(i).gameObject;
-			MeshRenderer mr = gb_showtime[i].GetComponent<MeshRenderer>() as MeshRenderer;
+			MeshRenderer mr = gb_showtime[i].GetComponent<MeshRenderer>();
 			// Child i drives digit slot Length-1-i, so child 0 shows the ones digit.
 			number_showtime[number_showtime.Length - 1 - i] = new MaterialSprite(mr.material, 10, 1);
 		}
@@ -77,9 +77,9 @@ class GoldTrigger : MonoBehaviour {
 		MeshRenderer	mr;
 
 		ob = GameObject.Find("button_hp");
-		mr = ob.GetComponent<MeshRenderer>() as MeshRenderer;
+		mr = ob.GetComponent<MeshRenderer>();
 		material_bar = mr.material;
-		bar = ob.GetComponent<A3DBar>() as A3DBar;
+		bar = ob.GetComponent<A3DBar>();
 		
 		setCumulativeReward();
 		setBarColor();

@@ -19,8 +19,8 @@ class HitTrigger : MonoBehaviour
 	//Sent when an incoming collider makes contact with this object's collider.
 	void OnCollisionEnter( Collision other)
 	{
-		Animation	an				= base.gameObject.GetComponent<Animation>();
-		Transform		t				= base.gameObject.transform.FindChild("chest");
+		Animation	an				= gameObject.GetComponent<Animation>();
+		Transform		t				= gameObject.transform.FindChild("chest");
 		// Once the chest has been detached, later hits do nothing.
 		if(t == null)
 		{
@@ -46,11 +46,11 @@ class HitTrigger : MonoBehaviour
 			state.speed = 0;
 		}
 
-		Animation	an				= base.gameObject.transform.FindChild("chancebox1").gameObject.GetComponent<Animation>();
+		Animation	an				= gameObject.transform.FindChild("chancebox1").gameObject.GetComponent<Animation>();
 		AnimationState	aas			= an.PlayQueued("open1");
 
 		// Lets the detached chest fall under physics.
-		t.gameObject.rigidbody.isKinematic = false;
+		t.rigidbody.isKinematic = false;
 
 		int		step				= 0;
 		AnimationState	aaas		= null;

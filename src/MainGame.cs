@@ -79,7 +79,7 @@ public class MainGame : MonoBehaviour
 	int fps, tempfps;
 	float time;
 	int sec;
-	public System.Collections.ArrayList temp = new System.Collections.ArrayList();
+	public ArrayList temp = new ArrayList();
 	bool isevent;
 	public GameObject gb_particle;
 	float dd = 1;
@@ -89,7 +89,7 @@ public class MainGame : MonoBehaviour
 	AnimationState[] pushlong = new AnimationState[3];
 
 	Slot slot;
-	private System.Collections.ArrayList al_arch = new System.Collections.ArrayList ();
+	private ArrayList al_arch = new ArrayList ();
 	UnityEngine.Object offmoney;
 	void Awake ()
 	{
@@ -240,9 +240,9 @@ public class MainGame : MonoBehaviour
 	{
 		// While the menu or store object exists, input and achievement upkeep stop. The menu also
 		// sets timeScale to 0.
-		if (menu != (UnityEngine.Object)null)
+		if (menu != null)
 			return;
-		if (store != (UnityEngine.Object)null)
+		if (store != null)
 			return;
 		// The off-money popup is created once per flag; while it exists, Update does nothing else.
 		if (GameManager.isshow) {
@@ -256,7 +256,7 @@ public class MainGame : MonoBehaviour
 		}
 		// Goes backwards so that removing a finished achievement doesn't skip the next one.
 		for (var i = al_arch.Count-1; i >= 0; i--) {
-			ShowArch sa = al_arch[(int)i] as ShowArch; 
+			ShowArch sa = al_arch[i] as ShowArch; 
 			if(sa.isOver()){
 				al_arch.RemoveAt(i);
 			}
@@ -499,7 +499,7 @@ public class MainGame : MonoBehaviour
 	private void pushMoney ()
 	{
 		int temp = CPlayerInfo.getInstance ().money;
-		Vector2 ret = (Vector2)Camera.mainCamera.ScreenToViewportPoint (Input.mousePosition);
+		Vector2 ret = Camera.mainCamera.ScreenToViewportPoint (Input.mousePosition);
 		// Only taps in the bottom 30% of the viewport fire, and each one costs a coin and a
 		// charge. Firing resets the recharge timer.
 		if (ret.y < 0.3 && firelimit >0 ) {
@@ -547,7 +547,7 @@ public class MainGame : MonoBehaviour
 		// Each achievement kind shows only once at a time; a duplicate is ignored while it is
 		// still showing.
 		for (var i = al_arch.Count-1; i >= 0; i--) {
-			ShowArch sa = al_arch[(int)i] as ShowArch; 
+			ShowArch sa = al_arch[i] as ShowArch; 
 			if(sa.kind == kind){
 				return;
 			}

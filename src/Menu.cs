@@ -27,12 +27,12 @@ internal class Menu : MonoBehaviour {
 		GameManager.setVponShow(true);
 		
 		sprite = new Sprite[3];
-		sprite[0] = new Sprite((Texture)AResources.Load("system/button_set02"),2,1);
-		sprite[1] = new Sprite((Texture)AResources.Load("system/button_set03"),2,1);
-		sprite[2] = new Sprite((Texture)AResources.Load("system/button_set13"),2,1);
-		sprite_explainrect = new Sprite((Texture)AResources.Load("system/button_set00"),1,1);
+		sprite[0] = new Sprite(AResources.Load("system/button_set02"),2,1);
+		sprite[1] = new Sprite(AResources.Load("system/button_set03"),2,1);
+		sprite[2] = new Sprite(AResources.Load("system/button_set13"),2,1);
+		sprite_explainrect = new Sprite(AResources.Load("system/button_set00"),1,1);
 		sprite_explainrect.setPosition(Main.width-sprite_explainrect.getWidth(),Main.height-sprite_explainrect.getHeight());
-		sprite_explainicon = new Sprite((Texture)AResources.Load("system/button_set01"),2,1);
+		sprite_explainicon = new Sprite(AResources.Load("system/button_set01"),2,1);
 		sprite_explainicon.setFrame(1);
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);
 		

@@ -16,8 +16,8 @@ internal class ShowGameCenter {
 		
 	public ShowGameCenter(Title t){
 		title=t;
-		sprite_sort = new Sprite((Texture)AResources.Load("system/button_set12"),2,1);
-		sprite_achievement = new Sprite((Texture)AResources.Load("system/button_set11"),2,1);
+		sprite_sort = new Sprite(AResources.Load("system/button_set12"),2,1);
+		sprite_achievement = new Sprite(AResources.Load("system/button_set11"),2,1);
 		
 		int d=50;
 		// Both buttons sit above centre. For example, height 800, button 100 and d 50 put sort at
@@ -25,9 +25,9 @@ internal class ShowGameCenter {
 		sprite_sort.setPosition((Main.width - sprite_sort.getWidth())/2,Main.height/2-sprite_sort.getHeight()-d);
 		sprite_achievement.setPosition((Main.width - sprite_achievement.getWidth())/2,Main.height/2-d);
 		
-		sprite_explainrect = new Sprite((Texture)AResources.Load("system/button_set00"),1,1);
+		sprite_explainrect = new Sprite(AResources.Load("system/button_set00"),1,1);
 		sprite_explainrect.setPosition(Main.width-sprite_explainrect.getWidth(),Main.height-sprite_explainrect.getHeight());
-		sprite_explainicon = new Sprite((Texture)AResources.Load("system/button_set01"),2,1);
+		sprite_explainicon = new Sprite(AResources.Load("system/button_set01"),2,1);
 		sprite_explainicon.setFrame(1);
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);
 		

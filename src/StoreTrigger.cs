@@ -34,7 +34,7 @@ class StoreTrigger : MonoBehaviour {
 			MainGame.mg.addStoreBarry(index,1);
 
 			gb_effect.SetActiveRecursively(true);
-			Animation	a = gb_effect.GetComponent<Animation>() as Animation;
+			Animation	a = gb_effect.GetComponent<Animation>();
 			a.Play();
 			Destroy(other.gameObject);
 		}

@@ -45,20 +45,20 @@ public class Biling : MonoBehaviour,OnGestureListener {
 		GameManager.setVponShow (true);
 		name = "Biling";
 
-		sprite_backgroundup = new Sprite(AResources.Load("achievement/system_up") as Texture2D,1,1);
+		sprite_backgroundup = new Sprite(AResources.Load("achievement/system_up"),1,1);
 		sprite_background = new Sprite((Texture2D)Resources.Load("system_back"),1,1);
 		sprite_background.setPosition(0, sprite_backgroundup.getHeight());
-		sprite_down = new Sprite(AResources.Load("achievement/system_down") as Texture2D,1,1);
+		sprite_down = new Sprite(AResources.Load("achievement/system_down"),1,1);
 		sprite_down.setPosition(0, sprite_background.getY()+sprite_background.getHeight());
 
-		sprite_mask = new Sprite(AResources.Load("achievement/system_mask") as Texture2D,1,1);
+		sprite_mask = new Sprite(AResources.Load("achievement/system_mask"),1,1);
 		sprite_mask.setPosition(sprite_background.getX(),sprite_background.getY());
 
 		sprite_icon = new Sprite[1];
 		sprite_icon[0] = new Sprite((Texture2D)Resources.Load("igb_icon"),6,1);
 		
 		sprite_titlename = new Sprite[1];
-		sprite_titlename[0] = new Sprite(AResources.Load("biling/igb_titlename00") as Texture2D,1,6);
+		sprite_titlename[0] = new Sprite(AResources.Load("biling/igb_titlename00"),1,6);
 		
 		sprite_name = new Sprite[1];
 		sprite_name[0] = new Sprite((Texture2D)Resources.Load("igb_name00"),1,6);
@@ -68,33 +68,33 @@ public class Biling : MonoBehaviour,OnGestureListener {
 		// sets the row count, so the 6-frame title, name and icon sheets must match it.
 		for(int j=0; j< sprite_explain.Length; j++) {
 			for(int i=0; i< sprite_explain[j].Length; i++) {
-				sprite_explain[j][i] = new Sprite(AResources.Load("biling/igb_infoname"+j+i) as Texture2D,1,1);
+				sprite_explain[j][i] = new Sprite(AResources.Load("biling/igb_infoname"+j+i),1,1);
 				sprite_explain[j][i].setPosition(290,350);
 			}
 		}
-		sprite_line = new Sprite(AResources.Load("achievement/system_line") as Texture2D,1,1);
+		sprite_line = new Sprite(AResources.Load("achievement/system_line"),1,1);
 
-		sprite_explainrect = new Sprite(AResources.Load("system/button_set00") as Texture2D,1,1);
+		sprite_explainrect = new Sprite(AResources.Load("system/button_set00"),1,1);
 		sprite_explainrect.setPosition(310,Main.height-sprite_explainrect.getHeight());
-		sprite_explainicon = new Sprite(AResources.Load("system/button_set01") as Texture2D,2,1);
+		sprite_explainicon = new Sprite(AResources.Load("system/button_set01"),2,1);
 		sprite_explainicon.setFrame(1);
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+(sprite_explainrect.getWidth()-sprite_explainicon.getWidth())/2,
 		                               sprite_explainrect.getY()+(sprite_explainrect.getHeight()-sprite_explainicon.getHeight())/2);
 
-		sprite_purchase = new Sprite(AResources.Load("biling/igb_buy") as Texture2D,2,1);
+		sprite_purchase = new Sprite(AResources.Load("biling/igb_buy"),2,1);
 		sprite_purchase.setPosition(290,start_y);
 
-		sprite_purchased = new Sprite(AResources.Load("biling/igb_buy01") as Texture2D,1,1);
+		sprite_purchased = new Sprite(AResources.Load("biling/igb_buy01"),1,1);
 		sprite_purchased.setPosition(sprite_purchase.getX()+30,sprite_purchase.getY()+70);
 
-		sprite_purchaseicon = new Sprite(AResources.Load("biling/igb_buy00") as Texture2D,1,1);
+		sprite_purchaseicon = new Sprite(AResources.Load("biling/igb_buy00"),1,1);
 
-		sprite_overmoney = new Sprite(AResources.Load("biling/igb_message00") as Texture2D,1,1);
+		sprite_overmoney = new Sprite(AResources.Load("biling/igb_message00"),1,1);
 		sprite_overmoney.setPosition((Main.width-sprite_overmoney.getWidth())/2,(Main.height-sprite_overmoney.getHeight())/2);
 
-		sprite_connect = new Sprite(AResources.Load("biling/igb_message01") as Texture2D,1,1);
+		sprite_connect = new Sprite(AResources.Load("biling/igb_message01"),1,1);
 		sprite_connect.setPosition((Main.width-sprite_connect.getWidth())/2,(Main.height-sprite_connect.getHeight())/2);
-		sprite_nomoney = new Sprite(AResources.Load("biling/igb_message02") as Texture2D,1,1);
+		sprite_nomoney = new Sprite(AResources.Load("biling/igb_message02"),1,1);
 		sprite_nomoney.setPosition((Main.width-sprite_connect.getWidth())/2,(Main.height-sprite_connect.getHeight())/2);
 
 

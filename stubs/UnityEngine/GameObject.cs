@@ -19,10 +19,6 @@ public class GameObject : Object {
 
 	public Transform transform { get; }
 
-	public GameObject gameObject {
-		get { return this; }
-	}
-
 	public GameObject(string name) {
 		this.name = name;
 		transform = new Transform();
