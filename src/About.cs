@@ -33,9 +33,9 @@ public class About
 	
 	public About (GUISkin gui,Camera camera)
 	{
-		// Scale from the 480×800 design layout to the real screen; 960×1600 gives 2,2.
-		scale.x = Screen.width/480.0f;
-		scale.y = Screen.height/800.0f;
+		// Scale from the design canvas to the real screen; 960×1600 gives 2,2.
+		scale.x = (float)Screen.width/Main.width;
+		scale.y = (float)Screen.height/Main.height;
 		
 		show_y = Main.height/2;
 		this.camera= camera;

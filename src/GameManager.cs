@@ -15,8 +15,8 @@ public class GameManager : MonoBehaviour {
 	private TimetoCoin ttc;
 	
 	void Awake(){
-		ScreenScale.x=Screen.width/480f;
-		ScreenScale.y=Screen.height/800f;
+		ScreenScale.x=(float)Screen.width/Main.width;
+		ScreenScale.y=(float)Screen.height/Main.height;
 		// The copy a reloaded Title scene brings goes away; the first one stays.
 		if(gm!=null){
 			Destroy(gameObject);

@@ -108,8 +108,8 @@ public class MainGame : MonoBehaviour
 		int n = 5;
 		int m = 4;
 		addFireLimit (SetData.sd.firelimit);
-		scale.x = Screen.width / 480f;
-		scale.y = Screen.height / 800f;
+		scale.x = (float)Screen.width / Main.width;
+		scale.y = (float)Screen.height / Main.height;
 
 
 		Vector3 vv = new Vector3 ();
