@@ -11,7 +11,7 @@ public class Gesture : MonoBehaviour {
 	/// Set in Awake, so getInstance returns null until a Gesture has awoken, and the last one to
 	/// awake replaces any earlier one.
 	/// </summary>
-	private static Gesture ob = null;
+	private static Gesture instance = null;
 	private bool downlong = false;
 	private bool scroll = false;
 	/// <summary>
@@ -30,11 +30,11 @@ public class Gesture : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		ob = this;
+		instance = this;
 	}
 	
 	public static Gesture getInstance(){
-		return ob;
+		return instance;
 	}
 	
 	/// <summary>
@@ -122,9 +122,9 @@ public class Gesture : MonoBehaviour {
 			OnGestureListener listener=(OnGestureListener)al[i];
 			// A tap needs the release point to equal the press point exactly, with no movement at
 			// all.
-			float sss=getChangePos().x-startpos.x;
-			float fff=getChangePos().y-startpos.y;
-			if(downtime>tap_time[0]&&downtime<tap_time[1] && sss==0 && fff==0){		
+			float distx=getChangePos().x-startpos.x;
+			float disty=getChangePos().y-startpos.y;
+			if(downtime>tap_time[0]&&downtime<tap_time[1] && distx==0 && disty==0){		
 					listener.onSingleTapUp(getChangePos());
 			}
 			// Speed is the last frame's movement divided by the whole hold time; a fling needs

@@ -265,8 +265,8 @@ class GoldTrigger : MonoBehaviour {
 	public	IEnumerator	showAnimation(GameObject	gb,string	name)
 	{
 		gb.SetActiveRecursively(true);
-		Animation	aa					= gb.GetComponent<Animation>();
-		AnimationState	ass				= aa.PlayQueued(name);
+		Animation	an					= gb.GetComponent<Animation>();
+		AnimationState	ass				= an.PlayQueued(name);
 
 		while(true)
 		{

@@ -37,47 +37,47 @@ class HitTrigger : MonoBehaviour
 	}
 
 	//--- to do with show animation
-	IEnumerator showAnimation(GameObject	t)
+	IEnumerator showAnimation(GameObject	chest)
 	{
 		// Freezes the moveclip animations while the box opens. Step 2 restores speed 1.
-		Animation	ann				= MainGame.mg.moveclip.GetComponent<Animation>();
-		foreach (AnimationState state in ann) 
+		Animation	an_moveclip		= MainGame.mg.moveclip.GetComponent<Animation>();
+		foreach (AnimationState state in an_moveclip) 
 		{
 			state.speed = 0;
 		}
 
 		Animation	an				= gameObject.transform.FindChild("chancebox1").gameObject.GetComponent<Animation>();
-		AnimationState	aas			= an.PlayQueued("open1");
+		AnimationState	as_open		= an.PlayQueued("open1");
 
 		// Lets the detached chest fall under physics.
-		t.rigidbody.isKinematic = false;
+		chest.rigidbody.isKinematic = false;
 
 		int		step				= 0;
-		AnimationState	aaas		= null;
+		AnimationState	as_close	= null;
 		while(step != 3)
 		{
 			switch(step)
 			{
 				case 0:
-					if(aas == null)
+					if(as_open == null)
 					{
-						aaas			= an.PlayQueued("open1");
+						as_close		= an.PlayQueued("open1");
 						// Replays open1 backward from its end to close the box.
-						aaas.speed 		= - 1;
-						aaas.time 		= aaas.length;
+						as_close.speed 		= - 1;
+						as_close.time 		= as_close.length;
 						step ++;
 					}
 					break;
 
 				case 1:
-					if(aaas == null)
+					if(as_close == null)
 					{
 						step ++;
 					}
 					break;
 
 				case 2:
-					foreach (AnimationState state in ann) 
+					foreach (AnimationState state in an_moveclip) 
 					{
 						state.speed = 1.0f;
 					}

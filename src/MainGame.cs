@@ -82,7 +82,7 @@ public class MainGame : MonoBehaviour
 	public ArrayList temp = new ArrayList();
 	bool isevent;
 	public GameObject gb_particle;
-	float dd = 1;
+	float downdelay = 1;
 	Color color_store;
 	float time_store;
 	float time_showstore;
@@ -122,8 +122,8 @@ public class MainGame : MonoBehaviour
 				buildGameObject (coin [0], initcoinplane.transform.position + vv);
 			}
 		}
-		// The first run seeds the table with two batches of prizes. Because of dd they fall half a
-		// second apart, and the flag is cleared so this doesn't happen again.
+		// The first run seeds the table with two batches of prizes. Because of downdelay they fall
+		// half a second apart, and the flag is cleared so this doesn't happen again.
 		if (CPlayerInfo.getInstance ().first) {
 
 			downGold(3,coin[0]);
@@ -587,16 +587,16 @@ public class MainGame : MonoBehaviour
 		return ret;
 	}
 	/// <summary>
-	/// dd spaces drops half a second apart. Each pending drop adds 0.5 here and gives it back once
-	/// it spawns. Two drops in a row wait 1.0 and 1.5 seconds, and a later batch queues after any
-	/// still pending.
+	/// downdelay spaces drops half a second apart. Each pending drop adds 0.5 here and gives it
+	/// back once it spawns. Two drops in a row wait 1.0 and 1.5 seconds, and a later batch queues
+	/// after any still pending.
 	/// </summary>
 	public void downGold (int count, GameObject gold)
 	{
 
 		for (int i = 0; i < count; i++) {
-			StartCoroutine (downObject (gold,dd));
-			dd += 0.5f;
+			StartCoroutine (downObject (gold,downdelay));
+			downdelay += 0.5f;
 		}
 	}
 	IEnumerator downObject(GameObject gold,float end){
@@ -614,7 +614,7 @@ public class MainGame : MonoBehaviour
 				g.isupvalue = true;
 				gb.rigidbody.AddForce(0, 300 , 0,ForceMode.Force);
 				gb.rigidbody.AddRelativeTorque(Vector3.right * 1000);
-				dd -= 0.5f;
+				downdelay -= 0.5f;
 				break;
 			}
 			yield return null;

@@ -75,29 +75,29 @@ public class TimetoCoin
     {
         TimeSpan spendTime = DateTime.Now - timedata;
 				
-		int intervalTimeSeconds;
+		int intervalCount;
 		// An interval under one second counts as zero and grants nothing, which also avoids
 		// dividing by zero.
 		if( (int)IntervalTime.TotalSeconds == 0){
-			intervalTimeSeconds = 0;
+			intervalCount = 0;
 		}else{
 			// Counts whole intervals elapsed: 250 s with a 60 s interval gives 4, the timestamp
 			// moves on 240 s, and the 10 s remainder carries toward the next coin.
-			intervalTimeSeconds = (int)spendTime.TotalSeconds / (int)IntervalTime.TotalSeconds;
+			intervalCount = (int)spendTime.TotalSeconds / (int)IntervalTime.TotalSeconds;
 		}
 
 		// A clock set earlier than the timestamp gives a negative count; nothing is granted or
 		// saved then.
-		if (intervalTimeSeconds > 0)
+		if (intervalCount > 0)
 		{
-			timedata += new TimeSpan(0, 0, (int)IntervalTime.TotalSeconds * intervalTimeSeconds);
+			timedata += new TimeSpan(0, 0, (int)IntervalTime.TotalSeconds * intervalCount);
             SaveTime();
 		}		
-		else if (intervalTimeSeconds < 0)
+		else if (intervalCount < 0)
 		{
 		}
 		
-		return intervalTimeSeconds;
+		return intervalCount;
     }
 	
 	
