@@ -142,8 +142,6 @@ public class DeskHoleTrigger : MonoBehaviour {
 	{
 		for(int i = 0; i < ass.Length; i++)
 		{
-			Animation an = gb_light[i].GetComponent<Animation>();
-
 			if(ass[i] != null)
 			{
 				// Runs before the slot is cleared, because the coroutine needs the state to rewind

@@ -33,7 +33,7 @@ public class Event8 : EventX {
 				for(int i=0;i<MainGame.mg.push.Length;i++){
 					GameObject gb=MainGame.mg.push[i];
 					Animation an2=gb.GetComponent<Animation>();
-					AnimationState idle=an2.PlayQueued("normal_"+i);
+					an2.PlayQueued("normal_"+i);
 					an2.wrapMode=WrapMode.Loop;
 				}
 				as_bgm.Stop();

@@ -19,7 +19,6 @@ class HitTrigger : MonoBehaviour
 	//Sent when an incoming collider makes contact with this object's collider.
 	void OnCollisionEnter( Collision other)
 	{
-		Animation	an				= gameObject.GetComponent<Animation>();
 		Transform		t				= gameObject.transform.FindChild("chest");
 		// Once the chest has been detached, later hits do nothing.
 		if(t == null)

@@ -262,7 +262,6 @@ public class MainGame : MonoBehaviour
 			}
 		}
 		if (Input.GetButtonDown ("Fire1")) {
-			Vector2 vv = Gesture.getInstance().getFixDownPos();
 			messagetime = 0;
 			if (gb_event == null) {
 				AuerAdWhirl.setVisible(false);
@@ -583,8 +582,7 @@ public class MainGame : MonoBehaviour
 		vec.x = UnityEngine.Random.Range (-size, size) / 100f;
 		vec.y = UnityEngine.Random.Range (-size, size) / 100f;
 		vec.z = UnityEngine.Random.Range (-size, size) / 100f;
-		Vector3 ret = SetData.sd.gb_down.transform.position + vec;
-		return ret;
+		return SetData.sd.gb_down.transform.position + vec;
 	}
 	/// <summary>
 	/// downdelay spaces drops half a second apart. Each pending drop adds 0.5 here and gives it

@@ -37,7 +37,6 @@ internal class Menu : MonoBehaviour {
 		sprite_explainicon.setPosition(sprite_explainrect.getX()+53,sprite_explainrect.getY()+53);
 		
 		name = "Menu";
-		Gesture gesture = (Gesture)GameObject.Find("Gesture").GetComponent("Gesture");
 	}
 	// Update is called once per frame
 	void Update () {

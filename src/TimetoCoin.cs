@@ -51,8 +51,7 @@ public class TimetoCoin
 	public int[] getSysTimeArray(DateTime time)
 	{
 		// Only whole seconds are kept; a reloaded timestamp can differ by under a second.
-		int[] resultArray = new int[] { time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second };
-		return resultArray;
+		return new int[] { time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second };
 	}
 	
 	public DateTime getTimeData()

@@ -126,8 +126,6 @@ public class Biling : MonoBehaviour,OnGestureListener {
 					Destroy(this.gameObject);
 				}
 				else {
-					int index = getIndex();
-					CPlayerInfo p = CPlayerInfo.getInstance();
 					if(sprite_purchase.isColide(Gesture.getInstance().getFixDownPos())) {
 						CPlayerInfo.getInstance().save();
 					}
