@@ -129,11 +129,11 @@ public class Sprite
 				// The lowest digit is drawn first, moving one cell left each time: 305 draws 5, 0,
 				// 3 and returns 3. Negative numbers draw nothing. The position is restored
 				// afterwards.
-				int dd=number%10;
-				setFrame(dd);
+				int digit=number%10;
+				setFrame(digit);
 				paint();
 				move(-getWidth(),0);
-				number-=dd;
+				number-=digit;
 				number/=10;
 				ret++;
 			}
