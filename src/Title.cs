@@ -164,7 +164,7 @@ public class Title : MonoBehaviour {
 	/// 0.5 gives 5 units. The pointer counts as 1×1, so hits reach 1 unit past the left and lower
 	/// edges.
 	/// </summary>
-	private bool isColide(GameObject gb){
+	public static bool isColide(GameObject gb){
 		Vector3 mm=Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
 		float mx=mm.x;
 		float my=mm.y;
